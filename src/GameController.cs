@@ -64,6 +64,7 @@ public class GameController : MonoBehaviour
     void CorrectAnswer()
     {
         questionDisplayText.text = "Correct!";
+        ScoreController.coins += 1;
     }
 
     void IncorrectAnswer()
