@@ -90,14 +90,14 @@ public class TutorialNPCDialogue : MonoBehaviour
     {
         inChat = true;
         playerController.enabled = false;
+        // The question pool is loaded from the calling NPC's data on every opening, since this
+        // manager is shared by all NPCs.
+        currentRoundData = dataController.GetCurrentRoundData1();
+        questionPool = currentRoundData.questions;
         // Stages 1 to 3 and 5 are reached only through DisplayNextSentence, so opening the
         // dialogue at those stages only sets inChat and disables movement.
         if (scriptThatCalled.npcStage == 0)
         {
-            // The question pool is loaded only at stage 0, so later stages depend on this first
-            // conversation having run in the same scene.
-            currentRoundData = dataController.GetCurrentRoundData1();
-            questionPool = currentRoundData.questions;
             StartGreeting(greeting);
         }
         else if (scriptThatCalled.npcStage == 4)
