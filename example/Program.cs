@@ -71,12 +71,15 @@ public static class Program
                 slot.OnDrop(pointer);
                 slot.OnEndDrag(pointer);
                 return Frames(1);
-            case "drop" when words.Length == 2 && GameObject.FindGameObjectWithTag(words[1])?.GetComponent<Collider>() != null && Object.FindObjectOfType<GameController>() != null:
-                Transform box = GameObject.FindGameObjectWithTag(words[1]).transform;
-                Vector3 home = box.position;
-                box.position = Object.FindObjectOfType<GameController>().transform.position;
+            case "drop" when words.Length == 2:
+                GameObject box = GameObject.FindGameObjectWithTag(words[1]);
+                GameController area = Object.FindObjectOfType<GameController>();
+                if (box?.GetComponent<Collider>() == null || area == null)
+                    return Commands;
+                Vector3 home = box.transform.position;
+                box.transform.position = area.transform.position;
                 Frames(1);
-                box.position = home;
+                box.transform.position = home;
                 return Frames(1);
             case "show":
                 Frames(1);
@@ -100,8 +103,8 @@ public static class Program
         return screen.ToString();
     }
 
-    // The screen: each active object, under its parent, with its text, images, animator bools and, for a thing in the
-    // world, its position.
+    // The screen: each active object, under its parent, with its text, images, animator bools
+    // and, for a thing in the world, its position.
     static void Show(StringBuilder screen, Transform parent, string indent)
     {
         foreach (GameObject g in Host.Active().Where(g => g.transform.parent == parent))

@@ -192,8 +192,7 @@ public static class Scenes
 
     static void Quiz()
     {
-        Player();
-        MainCamera(GameObject.FindWithTag("Player"));
+        MainCamera(Player());
         Make("QuizData").AddComponent<DataController>().allRoundData = rounds.quiz;
 
         GameObject area = Make("DropArea", 0, 3);
