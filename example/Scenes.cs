@@ -184,6 +184,7 @@ public static class Scenes
 
         var help = Label("HelpPanel", "Walk with the arrow keys and press E near someone to talk.").gameObject;
         var prompt = help.AddComponent<InteractPromptManager>();
+        help.SetActive(false);
         Wire(Make("CloseHelp", 0, 0, help), () => help.SetActive(false));
         Wire(Make("Help"), prompt.PromptToInteract);
 

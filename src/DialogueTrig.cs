@@ -22,7 +22,7 @@ public class DialogueTrig : MonoBehaviour {
 
     private void Awake()
     {
-        randomquestion = Random.Range(0, 1);
+        randomquestion = Random.Range(0, dataCont.GetCurrentRoundData1().questions.Length);
     }
 
 

@@ -77,6 +77,10 @@ public class GameController : MonoBehaviour
     /// </summary>
     public void OnTriggerEnter(Collider other)
     {
+        if (!isRoundActive)
+        {
+            return;
+        }
         var currentQuestion = questionPool[questionIndex];
         var answer1 = currentQuestion.answers[0];
         var answer2 = currentQuestion.answers[1];
@@ -112,6 +116,7 @@ public class GameController : MonoBehaviour
     }
     public void DecideIfDisplay()
     {
+        isRoundActive = false;
 
         // Compares the round counter with the question count of the current round; for example,
         // with 3 questions the round ends once roundnumber reaches 3.
@@ -213,6 +218,7 @@ public class GameController : MonoBehaviour
 
         PickTheNextQuestion();
         ShowQuestion();
+        isRoundActive = true;
 
         yield return new WaitForSeconds(3f);
 

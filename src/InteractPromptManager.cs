@@ -11,10 +11,10 @@ public class InteractPromptManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Works while the object is inactive, since it only uses the reference cached in Awake.
+    /// Works while the object is inactive: Awake has not run then, so it uses gameObject itself.
     /// </summary>
     public void PromptToInteract()
     {
-        thisObject.SetActive(true);
+        gameObject.SetActive(true);
     }
 }

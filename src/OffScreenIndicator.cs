@@ -33,11 +33,11 @@ public class OffScreenIndicator : MonoBehaviour
         width = new Vector2(0, Screen.width);
         // The world-space screen extents are taken once at startup, so a resize or camera zoom
         // afterwards is not picked up.
-        widthconv = mainCamera.ScreenToWorldPoint(width);
+        widthconv = mainCamera.ScreenToWorldPoint(width) - mainCamera.transform.position;
 
 
         height = new Vector2(0, Screen.height);
-        heightconv = mainCamera.ScreenToWorldPoint(height);
+        heightconv = mainCamera.ScreenToWorldPoint(height) - mainCamera.transform.position;
 
         // Integer division; at a width of 1920 this gives a margin of 106 pixels.
         m_edgeBuffer = Screen.width / 18;
@@ -54,8 +54,8 @@ public class OffScreenIndicator : MonoBehaviour
 
         if (diaTrig.npcStage != 6)
         {
-            // Uses the player-to-NPC distance compared against the world coordinates of the screen
-            // corners, not the NPC's own viewport position.
+            // Uses the player-to-NPC distance compared against the screen's half extents in world
+            // units, not the NPC's own viewport position.
             if (Mathf.Abs(playerToNPC.x) > Mathf.Abs(widthconv.x) || Mathf.Abs(playerToNPC.y) > Mathf.Abs(heightconv.y))
             {
                 statusImg.enabled = true;            

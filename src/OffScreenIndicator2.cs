@@ -29,11 +29,11 @@ public class OffScreenIndicator2 : MonoBehaviour
     {
 
         width = new Vector2(0, Screen.width);
-        widthconv = mainCamera.ScreenToWorldPoint(width);
+        widthconv = mainCamera.ScreenToWorldPoint(width) - mainCamera.transform.position;
 
 
         height = new Vector2(0, Screen.height);
-        heightconv = mainCamera.ScreenToWorldPoint(height);
+        heightconv = mainCamera.ScreenToWorldPoint(height) - mainCamera.transform.position;
 
         m_edgeBuffer = Screen.width / 18;
 
@@ -47,7 +47,7 @@ public class OffScreenIndicator2 : MonoBehaviour
 
         playerToNPC = transform.position - player.transform.position;
 
-        // Compares distances in world units with world coordinates that were worked out in Awake.
+        // Compares distances in world units with the screen's half extents worked out in Awake.
         if (Mathf.Abs(playerToNPC.x) > Mathf.Abs(widthconv.x) || Mathf.Abs(playerToNPC.y) > Mathf.Abs(heightconv.y))
         {
             statusImg.enabled = true;            

@@ -175,6 +175,7 @@ public class GameTests
         screen = Run("drop " + right);
         Assert.Equal("Question: \"Correct!\"", Line(screen, "Question"));
         Assert.Equal("ScoreBoard: \"Correct: 1\"", Line(screen, "ScoreBoard"));
+        Assert.Equal("ScoreBoard: \"Correct: 1\"", Line(Run("wait 1; drop " + right), "ScoreBoard"));
         right = RightBox(Run("wait 6"));
         screen = Run("drop box" + (right[3] - '0' + 1) % 4);
         Assert.Equal("Question: \"Incorrect!\"", Line(screen, "Question"));
@@ -229,10 +230,10 @@ public class GameTests
     [Fact]
     public void MenusSelectPlayAgainReturnQuitAndPromptForHelp()
     {
-        string screen = Start(0, "click CloseHelp");
-        Assert.Null(Line(screen, "HelpPanel"));
+        Assert.Null(Line(Start(0), "HelpPanel"));
         Assert.NotNull(Line(Run("click Help"), "HelpPanel"));
-        screen = Start(2, "click Options");
+        Assert.Null(Line(Run("click CloseHelp"), "HelpPanel"));
+        string screen = Start(2, "click Options");
         Assert.Equal("EventSystem: selected PlayAgain", Line(screen, "EventSystem"));
         ScoreController.coins = 3;
         Assert.StartsWith("scene 0", Run("click PlayAgain"));
