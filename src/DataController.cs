@@ -11,14 +11,14 @@ public class DataController : MonoBehaviour
     {
         roundnumber = 0;
     }
-    public RoundData GetCurrentRoundData1()
+    public RoundData GetCurrentRoundData()
     {
         return allRoundData[roundnumber];
     }
 
 
     /// <summary>
-    /// Moves on to the next round without checking the bound; GetCurrentRoundData1 will throw once
+    /// Moves on to the next round without checking the bound; GetCurrentRoundData will throw once
     /// roundnumber runs past the array.
     /// </summary>
     public void NextQuestion()

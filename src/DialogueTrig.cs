@@ -22,7 +22,7 @@ public class DialogueTrig : MonoBehaviour {
 
     private void Awake()
     {
-        randomquestion = Random.Range(0, dataCont.GetCurrentRoundData1().questions.Length);
+        randomquestion = Random.Range(0, dataCont.GetCurrentRoundData().questions.Length);
     }
 
 

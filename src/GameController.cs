@@ -35,7 +35,7 @@ public class GameController : MonoBehaviour
     void Start()
     {
         dataController = FindObjectOfType<DataController>();
-        currentRoundData = dataController.GetCurrentRoundData1();
+        currentRoundData = dataController.GetCurrentRoundData();
         questionPool = currentRoundData.questions;
 
         // Choose a random question index
@@ -145,7 +145,7 @@ public class GameController : MonoBehaviour
     public void PickTheNextQuestion()
     {
 
-        currentRoundData = dataController.GetCurrentRoundData1();
+        currentRoundData = dataController.GetCurrentRoundData();
         questionPool = currentRoundData.questions;
         questionIndex = Random.Range(0, questionPool.Length);
     }

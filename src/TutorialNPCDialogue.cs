@@ -92,7 +92,7 @@ public class TutorialNPCDialogue : MonoBehaviour
         playerController.enabled = false;
         // The question pool is loaded from the calling NPC's data on every opening, since this
         // manager is shared by all NPCs.
-        currentRoundData = dataController.GetCurrentRoundData1();
+        currentRoundData = dataController.GetCurrentRoundData();
         questionPool = currentRoundData.questions;
         // Stages 1 to 3 and 5 are reached only through DisplayNextSentence, so opening the
         // dialogue at those stages only sets inChat and disables movement.
