@@ -31,7 +31,6 @@ public class SwapImage : MonoBehaviour, IDragHandler, IDropHandler, IEndDragHand
 
     public void OnDrop(PointerEventData eventData)
     {
-        RectTransform box = invPanel.transform as RectTransform;
         RectTransform player = playerInvPanel.transform as RectTransform;
 
         // The name and sprite are handed over before the hit test, so the prompt names this box.

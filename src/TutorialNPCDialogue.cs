@@ -147,26 +147,23 @@ public class TutorialNPCDialogue : MonoBehaviour
         // Retrieve the current question data
         var currentQuestion = questionPool[questionIndex];
         var answer1 = currentQuestion.answers[0];
-        var answer2 = currentQuestion.answers[1];
-        var answer3 = currentQuestion.answers[2];
-        var answer4 = currentQuestion.answers[3];
         // Check player's inventory for boxes
-        if (Inventory.boxes.Any(Apple => Apple.boxType == "Red Box"))
+        if (Inventory.boxes.Any(box => box.boxType == "Red Box"))
         {
-            gavebox(answer1.isCorrect, (0));
+            gavebox(answer1.isCorrect, 0);
 
         }
-        else if (Inventory.boxes.Any(Apple => Apple.boxType == "Green Box"))
+        else if (Inventory.boxes.Any(box => box.boxType == "Green Box"))
         {
-            gavebox(answer1.isCorrect, (1));
+            gavebox(answer1.isCorrect, 1);
         }
-        else if (Inventory.boxes.Any(Apple => Apple.boxType == "Blue Box"))
+        else if (Inventory.boxes.Any(box => box.boxType == "Blue Box"))
         {
-            gavebox(answer1.isCorrect, (2));
+            gavebox(answer1.isCorrect, 2);
         }
-        else if (Inventory.boxes.Any(Apple => Apple.boxType == "Yellow Box"))
+        else if (Inventory.boxes.Any(box => box.boxType == "Yellow Box"))
         {
-            gavebox(answer1.isCorrect, (3));
+            gavebox(answer1.isCorrect, 3);
         }
         else if (Inventory.boxes.Count == 0)
         {
