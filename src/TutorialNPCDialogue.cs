@@ -291,7 +291,7 @@ public class TutorialNPCDialogue : MonoBehaviour
             {
                 if (answeredIncorrectly)
                 {
-                    FinishInitialDialogue2();
+                    CloseDialogue();
                     // Reset after closing so the next conversation at stage 4 goes back to asking
                     // whether the player can answer.
                     answeredIncorrectly = false;
@@ -308,7 +308,7 @@ public class TutorialNPCDialogue : MonoBehaviour
             }
             else if (scriptThatCalled.npcStage == 6)
             {
-                FinishInitialDialogue2();
+                CloseDialogue();
                 track.CheckScore();
             }
 
@@ -373,7 +373,7 @@ public class TutorialNPCDialogue : MonoBehaviour
     /// Closes the dialogue without changing the stage, so the player can come back at the same
     /// stage.
     /// </summary>
-    private void FinishInitialDialogue2()
+    private void CloseDialogue()
     {
         // Perform actions when ending a dialogue, maybe trigger animation or effect
         animator.SetBool("IsOpen", false);
